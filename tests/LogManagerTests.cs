@@ -72,5 +72,24 @@ namespace Log4netWrapper.Tests
             }
             Assert.True(log.IsInfoEnabled);
         }
+
+        [Fact]
+        public void OnlyAnEnabledLevelNamesAnUnnamedThread()
+        {
+            ILog log = Configure("warn.xml");
+            Thread thread = RunOnNewThread(null, () => log.Warn("w"));
+            Assert.Matches("^" + Environment.ProcessId + "-[0-9]+-" + thread.ManagedThreadId + "$", thread.Name);
+            Assert.NotEqual(Environment.ProcessId.ToString(), thread.Name.Split('-')[1]);
+            Assert.Null(RunOnNewThread(null, () => log.Debug("d")).Name);
+            Assert.Equal("mine", RunOnNewThread("mine", () => log.Warn("w")).Name);
+        }
+
+        private static Thread RunOnNewThread(string name, ThreadStart start)
+        {
+            var thread = new Thread(start) { Name = name };
+            thread.Start();
+            thread.Join();
+            return thread;
+        }
     }
 }

@@ -1,5 +1,4 @@
-/* Stand-in for the two calls of Windows' kernel32.dll that Log uses to name threads; these
-   machines run Linux. kernel32.targets builds it as libkernel32.dll.so, a name .NET tries for it. */
+/* Stand-in on Linux for the two kernel32.dll calls with which Log names threads. */
 #define _GNU_SOURCE
 #include <unistd.h>
 

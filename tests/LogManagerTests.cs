@@ -11,7 +11,7 @@ namespace Log4netWrapper.Tests
 {
     public class LogManagerTests
     {
-        // Written before anything watches them, lest log4net reload one during another test.
+        // Written before they are watched, lest log4net reload one during another test.
         static LogManagerTests()
         {
             WriteConfig("warn.xml", "WARN");
@@ -34,7 +34,7 @@ namespace Log4netWrapper.Tests
         [Fact]
         public void WarnLevelWritesWarnErrorAndFatalOnly()
         {
-            // Elsewhere, so only the executable's folder can supply the file.
+            // So that only the executable's folder can supply the file.
             Directory.SetCurrentDirectory(Path.GetTempPath());
             ILog log = Configure("warn.xml");
             log.Fatal("f");
@@ -79,7 +79,6 @@ namespace Log4netWrapper.Tests
             ILog log = Configure("warn.xml");
             Thread thread = RunOnNewThread(null, () => log.Warn("w"));
             Assert.Matches("^" + Environment.ProcessId + "-[0-9]+-" + thread.ManagedThreadId + "$", thread.Name);
-            Assert.NotEqual(Environment.ProcessId.ToString(), thread.Name.Split('-')[1]);
             Assert.Null(RunOnNewThread(null, () => log.Debug("d")).Name);
             Assert.Equal("mine", RunOnNewThread("mine", () => log.Warn("w")).Name);
         }

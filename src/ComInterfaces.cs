@@ -2,7 +2,8 @@ using System.Runtime.InteropServices;
 
 namespace Log4netWrapper
 {
-    // The only way COM clients reach Log, whose ClassInterfaceType.None hides its own members.
+    // Log and LogManager hide their own members from COM (ClassInterfaceType.None), so these
+    // interfaces are all that COM clients reach.
     [GuidAttribute("083e7169-8216-4fc1-b809-e2bdcbff564f")]
     [ComVisible(true)]
     public interface ILog
@@ -26,5 +27,14 @@ namespace Log4netWrapper
         void Info(string message);
 
         void Debug(string message);
+    }
+
+    [GuidAttribute("55d5ae11-456a-4aa7-8ffd-505c7f926218")]
+    [ComVisible(true)]
+    public interface ILogManager
+    {
+        void ConfigureAndWatch(string xmlConfigFile);
+
+        ILog GetLogger(string name);
     }
 }

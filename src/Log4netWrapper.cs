@@ -110,8 +110,7 @@ namespace Log4netWrapper
             // The file is looked up next to the host executable, not in the current directory,
             // because COM clients may run from anywhere.
             System.IO.FileInfo exeFi = new System.IO.FileInfo(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
-            string fp = System.IO.Path.Combine(exeFi.DirectoryName, xmlConfigFile);
-            System.IO.FileInfo fi = new System.IO.FileInfo(fp);
+            System.IO.FileInfo fi = new System.IO.FileInfo(System.IO.Path.Combine(exeFi.DirectoryName, xmlConfigFile));
             // A missing file throws here, before log4net starts watching it.
             if (!System.IO.File.Exists(fi.FullName))
             {

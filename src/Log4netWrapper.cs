@@ -76,15 +76,15 @@ namespace Log4netWrapper
             {
                 try
                 {
-                    Thread ct = Thread.CurrentThread;
+                    Thread thread = Thread.CurrentThread;
 
                     // Exceptions will be thrown if the thread name is already set
-                    if (ct.Name == null)
+                    if (thread.Name == null)
                     {
                         // Only runs when the thread has no name yet, so the first logged call
                         // names the thread and later calls leave it alone. Example: process 4120,
                         // OS thread 7, managed id 3 gives "4120-7-3".
-                        ct.Name = String.Format("{0}-{1}-{2}", GetCurrentProcessId(), GetCurrentThreadId(), ct.ManagedThreadId);
+                        thread.Name = String.Format("{0}-{1}-{2}", GetCurrentProcessId(), GetCurrentThreadId(), thread.ManagedThreadId);
                     }
                 }
                 catch { }
